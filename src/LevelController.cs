@@ -209,7 +209,7 @@ public class LevelController : MonoBehaviour {
         // so on, which are the first levels of each block of ten.
         if(currentlevel>4 && (currentlevel %10 !=1))
         {
-            AppodealManager.instance.ShowInterstitial();
+            GameManager.instance.rateWindow.ShowWindowWithForce();
             GameManager.instance.rateWindow.ShowWindow(GetCurrentLevel());
         }
     }

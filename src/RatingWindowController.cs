@@ -103,6 +103,9 @@ public class RatingWindowController : MonoBehaviour
     }
     public void Rate(int index, RateElement c)
     {
+        if (index == 0) { GameManager.instance.rateWindow.Rate(); }
+        else if (index == 1) { GameManager.instance.rateWindow.CloseWindowWithDelay(); }
+        else { GameManager.instance.rateWindow.CloseWindow(); }
     }
     public void ShowVideo(ShopElement base_element)
     {

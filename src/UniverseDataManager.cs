@@ -6,11 +6,8 @@ using UnityEngine.UI;
 /// <summary>
 /// Wrapper class because JsonUtility cannot serialize a bare List at the top level.
 /// </summary>
-[System.Serializable]
-public class UniverseNames
+public partial class UniverseNames
 {
-    public List<string> universenames;
-
     public UniverseNames()
     {
         universenames = new List<string>();

@@ -3,7 +3,7 @@ using UnityEngine;
 
 
 [System.Serializable]
-public class UniverseNames: MonoBehaviour
+public partial class UniverseNames: MonoBehaviour
 {
 
     public List<string> universenames = new List<string>();
