@@ -103,14 +103,14 @@ public class Piece
             piece.sFlipY = sFlipY;
             piece.tFlipX = !tFlipX;
             piece.tFlipY = tFlipY;
-            piece.rot = Quaternion.Euler(rot.x, rot.y, -rot.z);
+            piece.rot = Quaternion.Euler(rot.eulerAngles.x, rot.eulerAngles.y, -rot.eulerAngles.z);
             kFlipx(piece);
             if (!piece.tFlipX && !piece.tFlipY)
             {
                 piece.tFlipX = !piece.tFlipX;
                 piece.tFlipY = !piece.tFlipY;
                 deg = 180.0f;
-                piece.rot = Quaternion.Euler(piece.rot.x, piece.rot.y, piece.rot.z + deg);
+                piece.rot = Quaternion.Euler(piece.rot.eulerAngles.x, piece.rot.eulerAngles.y, piece.rot.eulerAngles.z + deg);
             }
         }
         else if (difa != disa && dify != difx)
@@ -137,7 +137,7 @@ public class Piece
                 deg = 90;
             }
 
-            piece.rot = Quaternion.Euler(rot.x, rot.y, rot.z + deg);
+            piece.rot = Quaternion.Euler(rot.eulerAngles.x, rot.eulerAngles.y, rot.eulerAngles.z + deg);
             piece.tFlipX = tFlipX;
             piece.tFlipY = tFlipY;
         }
@@ -166,7 +166,7 @@ public class Piece
 
             }
 
-            piece.rot = Quaternion.Euler(rot.x, rot.y, rot.z + deg);
+            piece.rot = Quaternion.Euler(rot.eulerAngles.x, rot.eulerAngles.y, rot.eulerAngles.z + deg);
             piece.tFlipX = tFlipX;
             piece.tFlipY = tFlipY;
 
@@ -179,13 +179,13 @@ public class Piece
             piece.tFlipX = tFlipX;
             piece.tFlipY = !tFlipY;
             kFlipy(piece);
-            piece.rot = Quaternion.Euler(rot.x, rot.y, -rot.z);
+            piece.rot = Quaternion.Euler(rot.eulerAngles.x, rot.eulerAngles.y, -rot.eulerAngles.z);
             if (!piece.tFlipX && !piece.tFlipY)
             {
                 piece.tFlipX = !piece.tFlipX;
                 piece.tFlipY = !piece.tFlipY;
                 deg = 180.0f;
-                piece.rot = Quaternion.Euler(piece.rot.x, piece.rot.y, piece.rot.z + deg);
+                piece.rot = Quaternion.Euler(piece.rot.eulerAngles.x, piece.rot.eulerAngles.y, piece.rot.eulerAngles.z + deg);
             }
         }
         piece.position = ((piece.A + piece.D) / 2.0f);
