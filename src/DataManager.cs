@@ -32,6 +32,7 @@ public class DataManager : MonoBehaviour
     }
 
     void Start() {
+        HintManager.instance.RefreshHintText();
         if (isLogged())
         {
             gameObject.GetComponent<PlayGamesManager>().SignIn();
@@ -211,6 +212,7 @@ public class DataManager : MonoBehaviour
             {
                 Pgameinfo.addToHint(-1);
                 SaveAndLoad.Save(Pgameinfo);
+                HintManager.instance.RefreshHintText();
 
                 return true;
             }

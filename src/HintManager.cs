@@ -124,6 +124,7 @@ public class HintManager : MonoBehaviour
 
          lighton = false;
          settoshine = false;
+         hintbutton.GetComponent<Image>().sprite = hintoff_sprite;
         
          starttime = Time.time;
         

@@ -94,9 +94,11 @@ public class WheelOfFortuneManager : MonoBehaviour
     public void Claim()
     {
         // The screen closes only when no spins remain, so a player with spins left stays on the
-        // wheel.
+        // wheel with the Spin button shown again.
         if (DataManager.instance.isThereSpin() == false)
             CloseSpinScreen();
+        else
+            showSpinButton();
 
         rewardScreen.gameObject.SetActive(false);
     }

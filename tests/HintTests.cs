@@ -24,14 +24,16 @@ public class HintTests : GameTest
             FollowGuide();
         }
         Assert.Equal(5, Level());
+        Host.Start();    // a later start, not signed in: the saved hint is shown
+        Run("wait 1", "click LevelButton", "wait 5");
+        Assert.Contains("HintButton* <HintOff> a=0.7 [HintIcon <Bulb> | HintCount \"1\"]", Screen());
         Run("wait 5");
-        Assert.Contains("HintButton* <HintOff>", Screen());
-        Run("wait 3");
         Assert.Contains("HintButton* <HintOn>", Screen());
         Run("click HintButton");
         Assert.Equal(0, DataManager.instance.Pgameinfo.Hint);
         FollowGuide();
         Assert.Equal(6, Level());
+        Assert.Contains("HintButton* <HintOff>", Screen());    // after a lit one
         Run("click HintButton");
         Assert.Contains("Stuck? Get more hints!", Screen());
     }
@@ -40,6 +42,10 @@ public class HintTests : GameTest
     public void HintGuidesAreStraightWholeLinesThatEachFindATargetAndNoneIsShownWithoutOne()
     {
         EnterFirstLevel();
+        GameManager.instance.levelcontroller.OpenChoosenLevel(11);    // two targets, one hint
+        Run("wait 3", "click HintButton");
+        FollowGuide();
+        Assert.Contains("HintButton* <HintOff> a=0.7 [HintIcon <Bulb> | HintCount \"\"]", Screen());    // none left
         DataManager.instance.InfiniteHint();
         foreach (int level in new[] { 33, 35 })    // three targets each; lines in all four directions
         {
@@ -65,7 +71,7 @@ public class HintTests : GameTest
         foreach (var target in BoardManager.instance.resultGameObjects) target.GetComponent<MirrorSprite>().Imageid = 0;
         Run("click HintButton", "wait 1");    // no piece has the targets' shape
         Assert.Null(Object.FindObjectOfType<MovingCircleForTutorial>());
-        Assert.Equal(1, DataManager.instance.Pgameinfo.Hint);    // infinite hints spend none
+        Assert.Equal(0, DataManager.instance.Pgameinfo.Hint);    // infinite hints spend none
     }
 
     [Fact]

@@ -34,8 +34,14 @@ public class ServicesTests : GameTest
         Run("click SpinAgainButton");
         Assert.Equal(1, DataManager.instance.Pgameinfo.Spin);
         Assert.Contains("SpinButton*", Screen());
-        UnityEngine.Random.InitState(1);
+        UnityEngine.Random.InitState(8);    // reward 7, three spins
         Run("click SpinButton", "wait 3.5", "click ClaimButton");
+        Assert.Equal(3, DataManager.instance.Pgameinfo.Spin);
+        Assert.Contains("SpinButton*", Screen());    // spins left: the wheel stays open, ready to spin
+        UnityEngine.Random.InitState(1);
+        Run("click SpinButton", "wait 3.5");
+        DataManager.instance.AddSpin(-2);    // the rest spent
+        Run("click ClaimButton");
         Assert.Equal(11, DataManager.instance.Pgameinfo.Hint);
         Assert.DoesNotContain("WheelOfFortune", Screen());    // no spin left: claim closes the wheel
         Host.Start();
@@ -162,11 +168,13 @@ public class ServicesTests : GameTest
             string shop = Run("wait 1", "show");
             Assert.Contains("Name \"10 İpucu\"", shop);
             Assert.Contains("Name \"Hayır, kendim çözerim!\"", shop);
+            Assert.Contains("StoryText \"Yıl 2032.", Run("click LevelButton", "wait 1", "show"));
             CultureInfo.CurrentUICulture = new CultureInfo("de-DE");
             Host.Start();
             Run("wait 1");
             UIManager.instance.OpenHintShop();
             Assert.Contains("Name \"10 Hints\"", Run("wait 1", "show"));
+            Assert.Contains("StoryText \"The year is 2032.", Run("click LevelButton", "wait 1", "show"));
         }
         finally { CultureInfo.CurrentUICulture = culture; }
     }
