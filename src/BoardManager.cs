@@ -303,9 +303,9 @@ public class BoardManager : MonoBehaviour
             }
         }
 
-        // The level ends when the found count equals the number of targets. The board is cleared
-        // before the next level is requested.
-        if (resultGameObjects.Count == ResultSprite.getFoundedCount())
+        // The level ends when the found count equals the number of targets, never in creator mode.
+        // The board is cleared before the next level is requested.
+        if (!isItCreaterMode && resultGameObjects.Count == ResultSprite.getFoundedCount())
         {
             Clean(dots);
             EndLevel();

@@ -91,7 +91,8 @@ public class GameManager : MonoBehaviour
     { 
         if (isitcreatermode)
         {
-        
+            boardManager.StartBoard(true);
+            controller.OnController();
         }
         else
         {

@@ -102,12 +102,13 @@ public class BoardTests : GameTest
     [Fact]
     public void CreatorModeKeepsEveryCopy()
     {
-        EnterFirstLevel();
-        BoardManager.instance.StartBoard(true);
+        Host.Start(Scenes.Creator);
         Run("drag 14 15 20 15", "wait 2");
         var kept = BoardManager.instance.getmirrorableGameObjects();
         Assert.Equal(4, kept.Count);
         Assert.All(kept, g => Assert.NotNull(g.GetComponent<ForLevelCreaterMirrorableSprite>()));
         Assert.Equal(new[] { (16.5f, 13.5f), (17.5f, 12.5f) }, kept.Skip(2).Select(g => P(g.transform.position)).OrderBy(p => p));
+        Run("drag 12 11 12 19", "wait 2");    // the copies are mirrored too
+        Assert.Equal(8, BoardManager.instance.getmirrorableGameObjects().Count);
     }
 }

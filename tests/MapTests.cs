@@ -61,9 +61,8 @@ public class MapTests : GameTest
         System.Environment.SetEnvironmentVariable("GAME_DATA_PATH", data);
         try
         {
-            Engine.Reset();
-            new GameObject("Creator").AddComponent<ScreenPositionCreator>();
-            Engine.Step(Host.FrameTime);
+            Host.Start(Scenes.LayoutTool);
+            Run("wait 0.1");
             var layout = JsonUtility.FromJson<ScreenPositions>(File.ReadAllText(Path.Combine(data, "Resources", "screenpositions.json"))).positionslist[0];
             // What LineManager reads for each group: its line start, circle, line end and particle direction.
             var groups = Enumerable.Range(1, 198).Where(i => layout.getlinepositions_start(i) != new Vector3(-7, -7, -7))

@@ -207,28 +207,16 @@ public class ServicesTests : GameTest
     [Fact]
     public void TheTapticSamplesGiveTheirFeedbackAndTheSceneButtonLoadsItsScene()
     {
-        Host.Start();
-        var samples = new GameObject("Samples");
-        var ui = samples.AddComponent<SampleUI>();
-        ui.OnNotificationClick(1);
-        ui.OnImpactClick(2);
-        ui.OnSelectionUpdate();
-        samples.AddComponent<Rigidbody>();    // the ball's required components
-        samples.AddComponent<AudioSource>();
-        var ball = samples.AddComponent<SampleBall>();
+        Host.Start(Scenes.TapticSample);
+        Run("click Warning", "click Heavy", "click Selection");
+        var ball = UnityEngine.Object.FindObjectOfType<SampleBall>();
         var hit = typeof(SampleBall).GetMethod("OnCollisionEnter", BindingFlags.Instance | BindingFlags.NonPublic);
         foreach (float speed in new[] { 1.9f, 2f, 5f }) hit.Invoke(ball, new object[] { new Collision { relativeVelocity = new Vector3(0, speed, 0) } });
         Assert.Equal(new[] { "Notification Warning", "Impact Heavy", "Selection", "Impact Light", "Impact Medium", "Impact Heavy" }, Taptic(log.ToString()));
-        samples.transform.position = new Vector3(3, 4, 0);
-        ball.Retey();
-        Assert.Equal(Vector3.zero, samples.transform.position);
-
-        var button = new GameObject("SceneButton");
-        button.SetActive(false);
-        button.AddComponent<Button>();
-        button.AddComponent<SceneLoadButton>().sceneName = Scenes.Game;
-        button.SetActive(true);
-        Run("click SceneButton", "wait 1");
+        ball.transform.position = new Vector3(3, 4, 0);
+        Run("click Retry");
+        Assert.Equal(Vector3.zero, ball.transform.position);
+        Run("click Game", "wait 1");
         Assert.Contains("Circle(Clone)", Screen());
     }
 

@@ -66,15 +66,14 @@ public class ShopAndMenuTests : GameTest
     public void MenuOpensAndClosesAndItsChooserOpensALevelUpToTheOneAfterTheMax()
     {
         EnterFirstLevel();
-        DataManager.instance.SaveLevel(3);
+        DataManager.instance.SaveLevel(20);
         Run("click MenuButton", "wait 1");
         Assert.Contains("LevelChooser [ChosenLevel \"1\"", Screen());
-        var next = GameObject.Find("NextButton").GetComponent<NextOrPrevButton>();
-        next.OnPointerDown(null);    // held: repeats, stopping at max level + 1
-        Run("wait 1");
-        next.OnPointerUp(null);
-        Assert.Contains("ChosenLevel \"4\"", Screen());
-        Run("click PrevButton", "click PrevButton", "click PrevButton", "click PrevButton");
+        Run("hold NextButton 2");    // held: repeats
+        Assert.Contains("ChosenLevel \"20\"", Screen());
+        Run("hold NextButton 2");    // stopping at max level + 1
+        Assert.Contains("ChosenLevel \"21\"", Screen());
+        Run("hold PrevButton 3", "click PrevButton");
         Assert.Contains("ChosenLevel \"1\"", Screen());
         Assert.Contains("levelstarted2", Run("click NextButton", "click MenuButton", "wait 3"));
         Assert.DoesNotContain("RestartButton", Screen());

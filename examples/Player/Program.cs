@@ -1,5 +1,5 @@
 // The host's frame loop and commands: starts the game on the engine stand-in, runs frames on its simulated clock and
-// executes the commands read on standard input (wait, drag, tap, click, show, quit).
+// executes the commands read on standard input (wait, drag, tap, click, hold, show, quit).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -14,9 +14,10 @@ public static class Host
 {
     public const float FrameTime = 1f / 30;
 
-    public static void Main()
+    // The first argument, when given, names the scene to start instead of the consent scene.
+    public static void Main(string[] args)
     {
-        Start();
+        Start(args.Length > 0 ? args[0] : Scenes.Consent);
         for (string line; (line = Console.ReadLine()) != null;)
         {
             if (Console.IsInputRedirected) Console.WriteLine("> " + line);
@@ -24,13 +25,13 @@ public static class Host
         }
     }
 
-    // A launch of the game: a fresh engine (the save folder stays), the scenes registered and the consent scene
-    // loaded, as Unity loads the first scene of the build.
-    public static void Start()
+    // A launch of the game: a fresh engine (the save folder stays), the scenes registered and the consent scene (or
+    // the one named) loaded, as Unity loads the first scene of the build.
+    public static void Start(string scene = Scenes.Consent)
     {
         Engine.Reset();
         Scenes.Register();
-        SceneManager.LoadScene(Scenes.Consent);
+        SceneManager.LoadScene(scene);
         Step();
     }
 
@@ -55,7 +56,8 @@ public static class Host
                 case "wait": Wait(F(1)); break;
                 case "tap": Touch(new Vector2(F(1), F(2)), new Vector2(F(1), F(2)), 0); break;
                 case "drag": Touch(new Vector2(F(1), F(2)), new Vector2(F(3), F(4)), 4); break;
-                case "click": Click(commandLine.Trim().Substring(5).Trim(), output); break;
+                case "click": Press(commandLine.Trim().Substring(5).Trim(), 0, output); break;
+                case "hold": Press(string.Join(" ", words.Skip(1).Take(words.Length - 2)), F(words.Length - 1), output); break;
                 case "show": Show(output); break;
                 default: output.WriteLine("unknown command: " + words[0]); break;
             }
@@ -82,8 +84,9 @@ public static class Host
     }
 
     // Clicks the n-th active object named so (or showing that text): its Button, else its pointer handlers (down,
-    // up); the nearest such component in the object, its parent or its grandparent counts. One frame follows.
-    static void Click(string target, TextWriter output)
+    // up, with frames run for the seconds held between them); the nearest such component in the object, its parent
+    // or its grandparent counts. One frame follows.
+    static void Press(string target, float seconds, TextWriter output)
     {
         var objects = Roots().SelectMany(Tree).ToList();
         string name = target;
@@ -93,13 +96,13 @@ public static class Host
         var t = hit?.transform;
         for (int up = 0; t != null && up < 3; up++, t = t.parent)
             foreach (var g in Tree(t.gameObject))
-                if (Press(g)) { Step(); return; }
+                if (Press(g, seconds)) { Step(); return; }
         output.WriteLine("nothing to click: " + target);
     }
 
     static bool Named(GameObject g, string name) => g.name == name || g.GetComponent<Text>() != null && g.GetComponent<Text>().text.Trim() == name;
 
-    static bool Press(GameObject g)
+    static bool Press(GameObject g, float seconds)
     {
         var button = g.GetComponent<Button>();
         if (button != null) { button.onClick.Invoke(); return true; }
@@ -107,6 +110,7 @@ public static class Host
         if (handlers.Count == 0) return false;
         var data = new PointerEventData(EventSystem.current);
         foreach (var h in handlers.OfType<IPointerDownHandler>()) h.OnPointerDown(data);
+        Wait(seconds);
         foreach (var h in handlers.OfType<IPointerUpHandler>()) h.OnPointerUp(data);
         return true;
     }
