@@ -62,7 +62,7 @@ public class CleanAndDeactive : MonoBehaviour
         if (timein <= 1) {
             DetermineColor(lastcolor, startcolor, timein);
         }
-        else if (timeendin > 1) {
+        else if (timein > 1) {
             DetermineColor(startcolor);
             issettedshow = false;
         }

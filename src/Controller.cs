@@ -339,8 +339,8 @@ public class Controller : MonoBehaviour
     /// </summary>
     public Vector3 DetermineFirstTouchPosition(float x, float y, float z)
     {
-        float i = x % 1;
-        float h = y % 1;
+        float i = x - Mathf.Floor(x);
+        float h = y - Mathf.Floor(y);
 
         Vector2 midpoint = new Vector2(i, h);
         Vector2 midpoint1 = new Vector2(0f, 0f);

@@ -31,9 +31,14 @@ public class FirebaseManager : MonoBehaviour {
     }
     private void AttemptConnection() {
         // Set before the async check so the next tick does not start a second attempt. The check
-        // sets it back to false if it fails.
+        // sets it back to false if it fails, faults or is canceled.
         firebaseServiceEnabled = true;
         Firebase.FirebaseApp.CheckAndFixDependenciesAsync().ContinueWith(task => {
+            if (task.IsCanceled || task.IsFaulted) {
+                firebaseServiceEnabled = false;
+                if (logErrors) { Debug.LogError("Firebase dependency check fail: " + task.Exception); }
+                return;
+            }
             var dependencyStatus = task.Result;
             if (dependencyStatus == Firebase.DependencyStatus.Available) {
                 if (logDebug) { Debug.Log("Firebase dependencies functional"); }

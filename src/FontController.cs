@@ -31,9 +31,8 @@ public class FontController : MonoBehaviour
         //Sets this to not be destroyed when reloading scene
         DontDestroyOnLoad(gameObject);
 
-        // This runs even on a copy being destroyed, so the manager can briefly point at a dying
-        // copy.
-        GameManager.instance.fontController = this;
+        // This runs even on a copy being destroyed, so the manager is pointed at the surviving copy.
+        GameManager.instance.fontController = instance;
     }
 
     void Start()

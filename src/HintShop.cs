@@ -85,6 +85,10 @@ public class HintShop : MonoBehaviour {
         // example, 1920 gives 19 * 0.7 = 13.3, not 13.44.
         content.GetComponent<VerticalLayoutGroup>().spacing = Screen.height / 100 * 0.7f;
         bottomPrefab_ScroolablePanel.GetComponent<ScrollRect>().content = content.GetComponent<RectTransform>();
+        // ForceFreeClick shows the list again with the forced clicker, which waits hidden until then.
+        adsobj = content;
+        forcedclickerObj = Instantiate(forcedclicker, transform);
+        forcedclickerObj.SetActive(false);
 
         GameObject a = Instantiate(textforinapp);
         a.GetComponent<LayoutElement>().minHeight = (Screen.height / 100)*17;
@@ -159,8 +163,7 @@ public class HintShop : MonoBehaviour {
         StartCoroutine(delayliac(0.5f));
     }
     /// <summary>
-    /// Reads adsobj and forcedclickerObj, which nothing here assigns. A null reference is thrown
-    /// unless they are set elsewhere.
+    /// Shows adsobj (the list) and forcedclickerObj, both set in Initialize.
     /// </summary>
     IEnumerator delayliac(float time)
     {

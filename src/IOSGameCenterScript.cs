@@ -21,6 +21,7 @@ public class IOSGameCenterScript : MonoBehaviour {
                     instance = this;
                 } else if (instance != this) {
                     Destroy(gameObject);
+                    return;
                 }
                 
                 DontDestroyOnLoad(gameObject);

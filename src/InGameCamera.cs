@@ -88,7 +88,7 @@ public class InGameCamera : MonoBehaviour {
         lastPos=mcamera.gameObject.transform.position;
         starttimefar=Time.time;
         issettedfar=true;
-        mcamera.gameObject.GetComponent<Camera>().orthographicSize=farsize;
+        mcamera.gameObject.GetComponent<Camera>().orthographicSize=closesize;
     }
 
 

@@ -44,7 +44,7 @@ public class LineManager : MonoBehaviour
     List<GameObject> leveltexts = new List<GameObject>();
     List<GameObject> universetexts = new List<GameObject>();
     int levelrange = 10;
-    int levelinonescreen = 50;
+    int levelinonescreen = 200;
 
     public bool isoncontroller;
     GameObject circleffect;

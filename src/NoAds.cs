@@ -65,6 +65,10 @@ public class NoAds : MonoBehaviour {
         content.GetComponent<RectTransform>().offsetMax = new Vector2(0, 0);
         content.GetComponent<VerticalLayoutGroup>().spacing = Screen.height / 100 * 0.7f;
         bottomPrefab_ScroolablePanel.GetComponent<ScrollRect>().content = content.GetComponent<RectTransform>();
+        // ForceFreeClick shows the list again with the forced clicker, which waits hidden until then.
+        adsobj = content;
+        forcedclickerObj = Instantiate(forcedclicker, transform);
+        forcedclickerObj.SetActive(false);
 
         GameObject a = Instantiate(textforinapp);
         a.GetComponent<LayoutElement>().minHeight = (Screen.height / 100) * 22.2f;

@@ -23,6 +23,7 @@ public class Piece
         this.tFlipY = tFlipY;
         this.rot = rot;
         this.imageid = imageid;
+        SetABCD(position);
     }
     public Piece()
     {

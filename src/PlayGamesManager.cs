@@ -57,6 +57,7 @@ public class PlayGamesManager : MonoBehaviour
             {
                 if (success) { // if sign in succeed
                     UIManager.instance.LogIn();
+                    DataManager.instance.Logged(true);
                 }
                 else
                 {
@@ -65,7 +66,6 @@ public class PlayGamesManager : MonoBehaviour
                 // unauthenticated and falls back to the local save.
                 LoadData();
             });
-            DataManager.instance.Logged(true);
         }
     }
 
@@ -437,6 +437,10 @@ public class PlayGamesManager : MonoBehaviour
             string localDataString = DataManager.instance.getLocalGameInfoAsString();
 
             StringToGameData(cloudDataString, localDataString);
+        }
+        else
+        {
+            LoadLocal();
         }
     }
 

@@ -49,6 +49,10 @@ public class RatingWindowController : MonoBehaviour
         // Only the newest content is kept in currentContent, so calling Initialize again leaves
         // DestroyContent unable to reach earlier copies.
         bottomPrefab_ScroolablePanel.GetComponent<ScrollRect>().content = go_leftcontent.GetComponent<RectTransform>();
+        // ForceFreeClick shows the list again with the forced clicker, which waits hidden until then.
+        adsobj = go_leftcontent;
+        forcedclickerObj = Instantiate(forcedclicker, transform);
+        forcedclickerObj.SetActive(false);
 
         GameObject ratetexts = Instantiate(textforinapp);
 
@@ -75,8 +79,7 @@ public class RatingWindowController : MonoBehaviour
     }
     public void ForceFreeClick()
     {
-        // adsobj and forcedclickerObj must be set before the 0.5 s delay runs out, or the
-        // coroutine throws.
+        // adsobj and forcedclickerObj are set in Initialize, which runs in Start.
         StartCoroutine(delayliac(.5f));
 
     }

@@ -48,9 +48,10 @@ public static class SaveAndLoad
         {
 
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream stream = File.Open(Application.persistentDataPath + path, FileMode.Open);
-            Pgameinfo = (GameInfo)bf.Deserialize(stream);
-            stream.Close();
+            using (FileStream stream = File.Open(Application.persistentDataPath + path, FileMode.Open))
+            {
+                Pgameinfo = (GameInfo)bf.Deserialize(stream);
+            }
         }
         else
         {

@@ -37,6 +37,7 @@ public class UIManager : MonoBehaviour
           instance = this;
        }else if (instance != this){
           Destroy(gameObject);
+          return;
        }
        DontDestroyOnLoad(gameObject);
        // LevelChoosenBar is added at runtime, so the object carries one per Awake call.
@@ -294,6 +295,7 @@ public class UIManager : MonoBehaviour
             isChoose = levelChoosenBar.OpenChoosenLevel();
         }
         if(isChoose) {
+            probClickedLevel = GameManager.instance.levelcontroller.GetCurrentLevel();
             hintbutton.SetActive(true);
             if (!HintManager.instance.getclickedhint() && !TutorialManager.instance.isItCoreTutorialMode(probClickedLevel) && !TutorialManager.instance.isItTutorialMode(probClickedLevel)) {
                 hintbutton.GetComponent<CleanAndDeactive>().ShowImage();

@@ -4,7 +4,7 @@ public class UIResizer : MonoBehaviour
 {
     void Awake()
     {
-        Vector2 size = gameObject.GetComponentInParent<RectTransform>().sizeDelta;
+        Vector2 size = transform.parent.GetComponent<RectTransform>().sizeDelta;
         float matchsize = (size.x < size.y) ? size.x : size.y;
 
         // Square side is the shorter size times 3.7 / 3. A 300 by 600 size gives 370 by 370.

@@ -28,6 +28,7 @@ public class WheelOfFortuneManager : MonoBehaviour
         {
 
             Destroy(gameObject);
+            return;
         }
 
         DontDestroyOnLoad(gameObject);

@@ -82,6 +82,9 @@ public class BoardTests : GameTest
             foreach (var point in new[] { middle + 3 * across, last + (last - start) / 4 + across / 2 })
                 Assert.False(calc.PointInRectangle(point, calc.CalcRectangle(start, last, 1)) || calc.PointInRectangle(point, calc.CalcRectangle(start, last, -1)));
         }
+        // A piece made with the full constructor has its corners: a line above it flips it on Y.
+        var piece = new Piece(new Vector2(15.5f, 15.5f), false, false, false, false, Quaternion.identity, 1).mirrorOnePiece(new Vector2(15.5f, 18));
+        Assert.Equal((15.5f, 20.5f, false, true), (piece.Position.x, piece.Position.y, piece.TFlipX, piece.TFlipY));
     }
 
     static (float, float) P(Vector3 v) => (v.x, v.y);
@@ -97,6 +100,7 @@ public class BoardTests : GameTest
         Assert.Equal((0f, -3f), P(controller.SteepClosest(new Vector3(1, -3))));
         Assert.Equal((3f, 8f), P(controller.DetermineFirstTouchPosition(3.1f, 7.9f, 90)));
         Assert.Equal((3.5f, 7.5f), P(controller.DetermineFirstTouchPosition(3.4f, 7.6f, 90)));
+        Assert.Equal((-1f, -2f), P(controller.DetermineFirstTouchPosition(-0.9f, -2.1f, 90)));    // fractions of negative points
     }
 
     [Fact]

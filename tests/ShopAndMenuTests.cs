@@ -14,6 +14,17 @@ public class ShopAndMenuTests : GameTest
         return Run("wait 3");
     }
 
+    // A shop's list hides, then comes back half a second later with the forced clicker.
+    void ForcedClick(System.Action hide, System.Action force)
+    {
+        hide();
+        Assert.DoesNotContain("Content(Clone)", Screen());
+        force();
+        Run("wait 1");
+        Assert.Contains("Content(Clone)", Screen());
+        Assert.Contains("ForcedClicker(Clone) <Hand>", Screen());
+    }
+
     [Fact]
     public void HintShopRowsShowPricesAndOnlyAPaidAnswerOrTheFreeRowGrantsHints()
     {
@@ -32,6 +43,7 @@ public class ShopAndMenuTests : GameTest
         Assert.Contains("Ad: rewarded video shown", Run("click 1 Hint"));
         Assert.Contains("HintCount \"32\"", Screen());
         Ui.OpenHintShop();
+        ForcedClick(GameManager.instance.hintShop.DisactiveAdsObj, GameManager.instance.hintShop.ForceFreeClick);
         Run("click No, I'm on my own!");
         Assert.DoesNotContain("HintShop", Screen());
         Pay(StaticInfos.infinitekey);
@@ -54,6 +66,7 @@ public class ShopAndMenuTests : GameTest
         Ui.OpenNoAdsWithForce();
         Assert.Contains("Ad: interstitial shown", Run("wait 1", "click No, I want to see annoying ads!"));
         Ui.OpenNoAdsShop();
+        ForcedClick(GameManager.instance.noAds.DisactiveAdsObj, GameManager.instance.noAds.ForceFreeClick);
         Pay(StaticInfos.AndroidProductIDsNonConsumable[0]);
         Assert.False(DataManager.instance.IsAdsOpen());
         Assert.DoesNotContain("NoAdsShop", Screen());
