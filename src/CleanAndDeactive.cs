@@ -58,7 +58,6 @@ public class CleanAndDeactive : MonoBehaviour
 
     public virtual void ShowClean() {
         float timein = (Time.time - starttimeshow) * showspeed;
-        float timeendin = (Time.time - starttimeclean) * clearspeed;
         if (timein <= 1) {
             DetermineColor(lastcolor, startcolor, timein);
         }
